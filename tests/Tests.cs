@@ -36,7 +36,7 @@ public class Tests
         Assert.False(a.Result.Scene.isLoaded);
         Assert.True(b.Result.Scene.isLoaded);
         Assert.Throws<Exception>(() => AddressablesScenesManager.UnloadSceneAsync("A", true));
-        AddressablesScenesManager.UnloadSceneAsync("B", true);
+        AddressablesScenesManager.LoadSceneAsync("B", LoadSceneMode.Single).WaitForCompletion();
     }
 
     [Fact]

@@ -31,8 +31,8 @@ namespace Elmetra
             PlatformManager.Instance.GetFastLoadingManager().EndFastLoadProcess();
             
             // Keyed by the loaded scene's own name, so unloading needs that name; loading a scene
-            // whose name is already stored throws on Add.
-            _sceneHandles.Add(asyncOperationHandle.Result.Scene.name, asyncOperationHandle);
+            // loaded again replaces its earlier handle.
+            _sceneHandles[asyncOperationHandle.Result.Scene.name] = asyncOperationHandle;
         }
 
         public static AsyncOperationHandle<SceneInstance> UnloadSceneAsync(string sceneName, bool autoReleaseHandle)
